@@ -45,16 +45,17 @@ public class RuleTests
     public void DashFiresOncePerPressAndNotDuringAnAttack()
     {
         Scenes.Open("Arena");
-        Play.Hold(30, ("Player1Dash", 1));
-        float afterDash = Play.X(Scenes.Player1);
-        Play.Hold(30, ("Player1Dash", 1));
-        Assert.Equal(afterDash, Play.X(Scenes.Player1), 3);
+        // Room to dash on to the edge, were it to fire again while held.
+        Scenes.Player2.transform.position = new Vector3(0, 0, 0);
+        Play.Hold(60, ("Player1Dash", 1));
+        Assert.InRange(Play.X(Scenes.Player1), -6.2f, -5.6f);
 
-        Play.Hold(1);
         Play.Hold(1, ("Player1Attack", 1));
+        Play.Hold(15);
+        float duringThrust = Play.X(Scenes.Player1);
+        // Pressed late in the thrust, a dash would still be running after it.
         Play.Hold(30, ("Player1Dash", 1));
-        // The thrust moved it forward; a dash would have taken it back.
-        Assert.True(Play.X(Scenes.Player1) > afterDash);
+        Assert.True(Play.X(Scenes.Player1) >= duringThrust);
     }
 
     [Theory]
