@@ -57,8 +57,7 @@ namespace UnityEngine
             for (int i = 0; i < frames && !QuitCalled; i++)
             {
                 frame++;
-                List<MonoBehaviour> behaviours = objects.Where(o => o.activeInHierarchy)
-                    .SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+                List<MonoBehaviour> behaviours = Active<MonoBehaviour>().ToList();
                 foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started))
                 {
                     behaviour.started = true;

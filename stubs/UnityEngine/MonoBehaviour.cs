@@ -15,7 +15,6 @@ namespace UnityEngine
         {
             public IEnumerator body;
             public float resumeAt;
-            public int resumeFrame;
             public bool stopped;
         }
 
@@ -55,7 +54,7 @@ namespace UnityEngine
             foreach (Routine routine in routines.ToArray())
             {
                 // A small margin keeps float rounding from costing a frame.
-                if (!routine.stopped && Host.frame >= routine.resumeFrame && Time.time >= routine.resumeAt - 0.0001f)
+                if (!routine.stopped && Time.time >= routine.resumeAt - 0.0001f)
                 {
                     Advance(routine);
                 }
@@ -70,8 +69,8 @@ namespace UnityEngine
                 return;
             }
             WaitForSeconds wait = routine.body.Current as WaitForSeconds;
-            routine.resumeAt = wait == null ? 0 : Time.time + wait.seconds;
-            routine.resumeFrame = wait == null ? Host.frame + 1 : 0;
+            // Any other yield resumes one frame later.
+            routine.resumeAt = Time.time + (wait == null ? Time.deltaTime : wait.seconds);
         }
 
         internal override void DestroyNow()
