@@ -193,7 +193,7 @@ public class CharacterMotor : MonoBehaviour
 
 
         // Move the character
-        Vector3 lastPos = new Vector3(transform.position.x, 0, 0);
+        Vector3 lastPos = transform.position;
         transform.position += new Vector3(playerVelocity.x * Time.deltaTime, 0, 0);
 
         if(CheckCollisions() || CheckOutsideBoundaries())

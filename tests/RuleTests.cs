@@ -66,8 +66,12 @@ public class RuleTests
     {
         Scenes.Open("Arena");
         Scenes.Player2.transform.position = new Vector3(player2X, 0, 0);
+        // Off the origin line: a blocked step keeps the height and depth.
+        Scenes.Player1.transform.position = new Vector3(-3, 0.5f, 1);
         Play.Hold(120, ("Player1Horizontal", direction));
         Assert.InRange(Play.X(Scenes.Player1), low, high);
+        Assert.Equal(0.5f, Scenes.Player1.transform.position.y);
+        Assert.Equal(1, Scenes.Player1.transform.position.z);
     }
 
     [Fact]
